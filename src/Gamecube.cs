@@ -185,7 +185,7 @@ namespace PadServer
                         }
                         
                         state = "Connected";
-                        return;
+                        break;
                     }
                 }
                 else if (reg_name == null)
@@ -206,8 +206,17 @@ namespace PadServer
                     reg_psid = Reg.GetControllerPSID(pad_number);
 
                     state = "Connected";
-                    return;
+                    break;
                 }
+            }
+            // The stored "psicolor" property holds R, G, B in its first three bytes. The icon stays
+            // black if the property is missing or too short.
+            try
+            {
+                ico_color = Color.FromArgb(Reg.GetProperty("psicolor", pad_number)[0], Reg.GetProperty("psicolor", pad_number)[1], Reg.GetProperty("psicolor", pad_number)[2]);
+            }
+            catch
+            {
             }
         }
 

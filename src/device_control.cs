@@ -132,11 +132,12 @@ namespace PadServer
 			}
 
 		/// <summary>
-		/// Icon 0 is dark and 1 is light. The back colour is saved as three bytes with alpha
-		/// dropped, e.g. FromArgb(0, 64, 0) gives {0x00, 0x40, 0x00}.
+		/// Icon 0 is dark and 1 is light. The back colour, taken from the pad, is saved as three
+		/// bytes with alpha dropped, e.g. FromArgb(0, 64, 0) gives {0x00, 0x40, 0x00}.
 		/// </summary>
 		public void adjustIconColor()
 		{
+			pictureBox1.BackColor = Program.controllers[pad_number].getColor();
 			if (dark)
 			{
 				pictureBox1.Image = Program.controllers[pad_number].getIcons()[0];
