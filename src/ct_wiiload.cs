@@ -14,7 +14,7 @@ namespace PadServer
         {
             // External.LaunchPadSend stores a non-empty address as WIILOAD.
             External.wiip = textBox1.Text;
-            this.Dispose();
+            this.Close();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace PadServer
             }
             // The colour is applied even when the name is unchanged.
             Program.controllers[pad_number].setColor(colorDialog1.Color);
-            this.Dispose();
+            this.Close();
         }
 
         private void button1_KeyPress(object sender, KeyPressEventArgs e)
