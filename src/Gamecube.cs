@@ -213,7 +213,8 @@ namespace PadServer
             // black if the property is missing or too short.
             try
             {
-                ico_color = Color.FromArgb(Reg.GetProperty("psicolor", pad_number)[0], Reg.GetProperty("psicolor", pad_number)[1], Reg.GetProperty("psicolor", pad_number)[2]);
+                byte[] rgb = Reg.GetProperty("psicolor", pad_number);
+                ico_color = Color.FromArgb(rgb[0], rgb[1], rgb[2]);
             }
             catch
             {
