@@ -14,8 +14,8 @@ namespace PadServer
         Image[] icons = { Properties.Resources.tp_gc_64_dark, Properties.Resources.tp_gc_64_light };
 
         /// <summary>
-        /// The constructor overwrites this with message[2] only when it claims a new slot. A pad
-        /// found in an existing slot keeps 9.
+        /// The constructor overwrites this with message[2], for a new slot and for a pad found in
+        /// an existing one.
         /// </summary>
         private byte type = 9;
         private byte pad_number = Byte.MaxValue;
@@ -173,6 +173,7 @@ namespace PadServer
                     if (BitConverter.ToUInt16(reg_psid, 0) == BitConverter.ToUInt16(message, 1))
                     {
                         pad_number = i;
+                        type = message[2] < Controller.con_id.Length ? message[2] : (byte)0;
                         try
                         {
                             device = new PPJoy.VirtualJoystick(pad_number + 1);
@@ -316,11 +317,11 @@ namespace PadServer
                     }
                 }
 
-                // Signed byte plus 127, times 128, gives 0..32512. For example, 0 maps to 16256.
-                device.SetAnalogDataSourceValue(0, ((sbyte)message[6] + 127) * 128);
-                device.SetAnalogDataSourceValue(1, ((sbyte)(255 - message[7]) + 127) * 128);
-                device.SetAnalogDataSourceValue(2, ((sbyte)message[8] + 127) * 128);
-                device.SetAnalogDataSourceValue(5, ((sbyte)(255 - message[9]) + 127) * 128);
+                // Signed byte plus 128, times 128, gives 0..32640. For example, 0 maps to 16384.
+                device.SetAnalogDataSourceValue(0, ((sbyte)message[6] + 128) * 128);
+                device.SetAnalogDataSourceValue(1, ((sbyte)(255 - message[7]) + 128) * 128);
+                device.SetAnalogDataSourceValue(2, ((sbyte)message[8] + 128) * 128);
+                device.SetAnalogDataSourceValue(5, ((sbyte)(255 - message[9]) + 128) * 128);
                 // Analog triggers 0..255 times 128 give 0..32640.
                 device.SetAnalogDataSourceValue(6, message[10] * 128);
                 device.SetAnalogDataSourceValue(3, message[11] * 128);
