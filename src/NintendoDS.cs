@@ -57,7 +57,7 @@ namespace PadServer
         private bool RMB;
 
         private ushort button_buffer;
-        private ushort button_muffer;
+        private ushort raw_button_buffer;
         private ushort UTouchX;
         private ushort UTouchY;
         private ushort MTouchY;
@@ -290,9 +290,9 @@ namespace PadServer
                 message_buffer = message; //add button, stick states to buffer
                 button_buffer = BitConverter.ToUInt16(message, 4);
 
-                // button_muffer keeps the raw Touch bit, because the Touch Button option may clear
-                // it from button_buffer.
-                button_muffer = button_buffer;
+                // raw_button_buffer keeps the Touch bit, because the Touch Button option may clear it
+                // from button_buffer.
+                raw_button_buffer = button_buffer;
                 UTouchX = BitConverter.ToUInt16(message, 6);
                 UTouchY = BitConverter.ToUInt16(message, 8);
 
@@ -316,7 +316,7 @@ namespace PadServer
                 }
                 if (b_option4)
                 {
-                    if ((button_muffer & 0x1000) == 0x1000)
+                    if ((raw_button_buffer & 0x1000) == 0x1000)
                     {
                         // Scales the ushort coordinate by 8 into the axis range. For example, X
                         // 128 gives 1024.
@@ -328,7 +328,7 @@ namespace PadServer
 
                 // On the first touched packet, the previous position is set to the current point
                 // so the cursor does not jump.
-                if (!isTouched && (button_muffer & 0x1000) == 0x1000)
+                if (!isTouched && (raw_button_buffer & 0x1000) == 0x1000)
                 {
                     MTouchX = UTouchX;
                     MTouchY = UTouchY;
@@ -361,7 +361,7 @@ namespace PadServer
                     }
                 }
 
-                if ((button_muffer & 0x1000) == 0x1000 && b_option3)
+                if ((raw_button_buffer & 0x1000) == 0x1000 && b_option3)
                 {
                     // The drag distance is divided by 6 to set mouse speed. A 30-unit drag moves
                     // the cursor 5 pixels.
