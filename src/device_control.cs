@@ -52,8 +52,7 @@ namespace PadServer
 			// This must run after InitializeComponent because it sets the checkboxes. The handler
 			// ignores those changes while initialized is still false.
 			getSettings();
-			ITypeOfController ctr = Program.controllers[pad_number];
-			ctr.setBools(new bool[]{(settings&1) == 1, (settings&2) == 2, (settings&4) == 4, (settings&8) == 8});
+			Program.controllers[pad_number].setBools(new bool[]{(settings&1) == 1, (settings&2) == 2, (settings&4) == 4, (settings&8) == 8});
 			pictureBox1.BackColor = Program.controllers[pad_number].getColor();
 			// This is set last so that changes made during construction don't write back to the
 			// registry.
@@ -105,8 +104,7 @@ namespace PadServer
         {
             if (initialized)
             {
-                ITypeOfController ctr = Program.controllers[pad_number];
-                ctr.setBools(new bool[] { cb_option1.Checked, cb_option2.Checked, cb_option3.Checked, cb_option4.Checked });
+                Program.controllers[pad_number].setBools(new bool[] { cb_option1.Checked, cb_option2.Checked, cb_option3.Checked, cb_option4.Checked });
                 setSettings();
             }
         }
